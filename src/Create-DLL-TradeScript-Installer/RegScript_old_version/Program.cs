@@ -12,7 +12,7 @@ namespace RegTradeScript
             { 
                 string rootFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\ITInvest\SmartX™\plugins";
                 string[] files = Directory.GetFiles(rootFolder, "TradeScript.dll", System.IO.SearchOption.AllDirectories);
-                if (files != null && files.Length > 0 && Registar_Dlls(files[0]))
+                if (files != null && files.Length > 0 && RegisterDll(files[0]))
                     return;
                 Console.WriteLine("File 'TradeScript.dll' was not found");
             }
@@ -25,7 +25,7 @@ namespace RegTradeScript
         }
 
 
-        public static bool Registar_Dlls(string filePath)
+        public static bool RegisterDll(string filePath)
         {
             try
             {
