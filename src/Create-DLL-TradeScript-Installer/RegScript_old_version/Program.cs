@@ -11,12 +11,12 @@ namespace RegTradeScript
             try
             { 
                 string rootFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\ITInvest\SmartX™\plugins";
-                string[] files = Directory.GetFiles(rootFolder, "TradeScript.dll", System.IO.SearchOption.AllDirectories);
+                string[] files = Directory.GetFiles(rootFolder, "TradeScript.dll", SearchOption.AllDirectories);
                 if (files != null && files.Length > 0 && RegisterDll(files[0]))
                     return;
                 Console.WriteLine("File 'TradeScript.dll' was not found");
             }
-            catch (System.Exception e)
+            catch (Exception e)
             {
                 Console.WriteLine(e.Message);
             }
